@@ -387,7 +387,7 @@ namespace VisualLogic
         public void MoveToLine(int LineNumber)
         {
             // Line numbers are 1-based and lines are counted by '\n'. For a line N that ends in a
-            // newline, the caret goes one character before that newline. The line after the last
+            // newline, the caret goes just before that newline. The line after the last
             // newline sends the caret to the end of the text. Any higher number shows an
             // out-of-range message.
             int iIndex = txtEditor.Text.IndexOf("\n");
@@ -398,7 +398,7 @@ namespace VisualLogic
                 shCounter++;
                 if (LineNumber == shCounter)
                 {
-                    txtEditor.SelectionStart = iIndex - 1;
+                    txtEditor.SelectionStart = iIndex;
                     isFound = true;
                 }
                 iIndex = txtEditor.Text.IndexOf("\n", iIndex + 1);
@@ -847,7 +847,6 @@ namespace VisualLogic
             if (txtEditor.SelectionLength > 0)
             {
                 txtEditor.SelectedText = TextToReplace;
-                txtEditor.SelectionStart = txtEditor.SelectionStart + TextToReplace.Length;
             }
         }
 
@@ -909,7 +908,7 @@ namespace VisualLogic
                             iCol = txtEditor.SelectionStart - iIndex;
                         else
                         {
-                            iIndex = txtEditor.Text.LastIndexOf("\n", txtEditor.SelectionStart - 1);
+                            iIndex = txtEditor.SelectionStart > 0 ? txtEditor.Text.LastIndexOf("\n", txtEditor.SelectionStart - 1) : -1;
                             iCol = txtEditor.SelectionStart - iIndex;
                         }
                     }
@@ -922,7 +921,7 @@ namespace VisualLogic
                     while (iIndex > -1)
                     {
                         iLine++;
-                        iIndex = txtEditor.Text.LastIndexOf("\n", iIndex - 1);
+                        iIndex = iIndex > 0 ? txtEditor.Text.LastIndexOf("\n", iIndex - 1) : -1;
                     }
                 }
                 sbEditor.Panels[1].Text = "Col: " + iCol.ToString();

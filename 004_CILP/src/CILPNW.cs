@@ -83,8 +83,9 @@ namespace CILP
 
             // Amin is 1.01 times (MAXp-1)/(MAXp+1), so it sits just above that bound and stays
             // below 1 for any finite MAXp. Example: MAXp = 3 gives 0.5 * 1.01 = 0.505, and Amax =
-            // -0.505.
-            Amin = ((MAXp- 1) / (MAXp+ 1))*1.01;
+            // -0.505. With MAXp = 1 the bound is 0, and 1.01 times it would not clear it, so
+            // Amin takes 0.01 there.
+            Amin = MAXp == 1 ? 0.01 : ((MAXp- 1) / (MAXp+ 1))*1.01;
             Amax = (-1) * Amin; 
             // W is scaled by 1/belt, so it must be computed with the same belt the activation
             // uses. With MAXp = 0 the denominator is 0, so W comes out as infinity or NaN.

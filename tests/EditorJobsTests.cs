@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace VisualLogic.Tests
+{
+    public class EditorJobsTests : EditorTest
+    {
+        [Fact]
+        public void StartShowsMenusToolbarAndATickingClock()
+        {
+            Assert.Equal(new[] { "&File", "&Edit", "F&ormat", "&Deduction", "&Neural Network", "&Help" }, editor.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+            ToolBar toolbar = editor.Controls.OfType<ToolBar>().Single();
+            Assert.Equal(8, toolbar.Buttons.Cast<ToolBarButton>().Count(b => b.Style != ToolBarButtonStyle.Separator));
+            Assert.Equal(new[] { "Line:1", "Col:1", "" }, Status.Panels.Cast<StatusBarPanel>().Take(3).Select(p => p.Text));
+            string time = Status.Panels[3].Text;
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", time);
+            DateTime until = DateTime.Now.AddSeconds(3);
+            while (Status.Panels[3].Text == time && DateTime.Now < until)
+                Application.DoEvents();
+            Assert.NotEqual(time, Status.Panels[3].Text);
+        }
+
+        [Fact]
+        public void OpenSaveAndSaveAsKeepTheTitleAsThePath()
+        {
+            File.WriteAllText(file, "a\r\nb");
+            Answer(() => editor.MenuToolBarEventHandler(1), file + "|Open");
+            Assert.Equal("a\nb\n", Box.Text);
+            Assert.Equal(file, editor.Text);
+
+            Box.Text = "saved";
+            Click("&Save");
+            Assert.Equal("saved", File.ReadAllText(file));
+
+            string other = file + ".txt";
+            Answer(() => editor.MenuToolBarEventHandler(2), other + "|Save");
+            Assert.Equal("saved", File.ReadAllText(other));
+            Assert.Equal(other, editor.Text);
+            File.Delete(other);
+        }
+
+        [Fact]
+        public void NewAndClosingAskToSaveOnlyChangedText()
+        {
+            Load("kept");
+            Click("&Save");
+            Assert.Empty(Answer(() => editor.MenuToolBarEventHandler(0), "No"));
+            Assert.Equal("Untitled", editor.Text);
+
+            Box.Text = "changed";
+            Assert.Single(Answer(() => Click("&New"), "Cancel"));
+            Assert.Equal("changed", Box.Text);
+            Assert.Single(Answer(() => editor.Close(), "Cancel"));
+            Assert.True(editor.Visible);
+            Answer(() => Click("&New"), "No");
+            Assert.Equal("", Box.Text);
+        }
+
+        [Fact]
+        public void EditCommandsCutPasteUndoDeleteAndStamp()
+        {
+            Box.Text = "abc";
+            Click("Delete");
+            Assert.Equal("bc", Box.Text);
+            Click("Undo");
+            Assert.Equal("abc", Box.Text);
+            editor.MenuToolBarEventHandler(9);
+            Assert.Equal("bc", Box.Text);
+            editor.MenuToolBarEventHandler(8);
+            Assert.Equal("abc", Box.Text);
+            // A paste under Mono brings the rich text's closing newline along; TrimEnd drops it.
+            Click("Select All");
+            Assert.Equal(3, Box.SelectionLength);
+            editor.MenuToolBarEventHandler(4);
+            Assert.Equal("", Box.Text);
+            editor.MenuToolBarEventHandler(6);
+            editor.MenuToolBarEventHandler(6);
+            Assert.Equal("abcabc", Box.Text.TrimEnd());
+            Box.Text = "abc";
+            Box.Select(0, 2);
+            Click("Copy");
+            Box.Select(3, 0);
+            Click("Paste");
+            Assert.Equal("abcab", Box.Text.TrimEnd());
+            Click("Time/Date");
+            Assert.Contains(DateTime.Now.Year.ToString(), Box.Text);
+        }
+
+        [Fact]
+        public void FindGoesDownThenUpAndReportsAMiss()
+        {
+            Box.Text = "p q p q p";
+            Box.SelectionStart = 0;
+            Click("Find...");
+            Form find = OpenForm("Find");
+            find.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "&Down").PerformClick();
+            find.Controls.OfType<TextBox>().Single().Text = "p";
+            find.Controls.OfType<Button>().First(b => b.Text == "Find Next").PerformClick();
+            Assert.Equal(0, Box.SelectionStart);
+            Click("FindNext");
+            Assert.Equal(4, Box.SelectionStart);
+            Assert.Equal(1, Box.SelectionLength);
+            find.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "&Up").PerformClick();
+            Click("FindNext");
+            Assert.Equal(0, Box.SelectionStart);
+            Assert.Equal(new[] { "Cannot Find: \"p\"" }, Answer(() => Click("FindNext"), "OK"));
+        }
+
+        [Fact]
+        public void ReplaceTakesTheNextMatchAndReplaceAllTakesEvery()
+        {
+            Box.Text = "aa b aa";
+            Box.SelectionStart = 0;
+            Click("Replace...");
+            Form replace = OpenForm("Replace");
+            replace.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "&Down").PerformClick();
+            TextBox[] boxes = replace.Controls.OfType<TextBox>().ToArray();
+            boxes[0].Text = "a";
+            boxes[1].Text = "x";
+            Button[] buttons = replace.Controls.OfType<Button>().ToArray();
+            buttons.First(b => b.Text == "Replace").PerformClick();
+            buttons.First(b => b.Text == "Replace").PerformClick();
+            Assert.Equal("xx b aa", Box.Text);
+            buttons.First(b => b.Text == "Replace All").PerformClick();
+            Assert.Equal("xx b xx", Box.Text);
+        }
+
+        [Fact]
+        public void GoToMovesToALineAndReportsBadNumbers()
+        {
+            Box.Text = "one\n\nthree";
+            editor.MoveToLine(2);
+            Assert.Equal(4, Box.SelectionStart);
+            editor.MoveToLine(3);
+            Assert.Equal(Box.Text.Length, Box.SelectionStart);
+            Assert.Equal(new[] { "Line Number Out of Range" }, Answer(() => editor.MoveToLine(4), "OK"));
+            Assert.Equal(new[] { "Go to Line", "Invalid Line Number." }, Answer(() => Click("Go To..."), "x|OK", "OK"));
+            Assert.Equal(new[] { "Go to Line" }, Answer(() => Click("Go To..."), "1|OK"));
+            Assert.Equal(3, Box.SelectionStart);
+        }
+
+        [Fact]
+        public void StatusBarFollowsTheCaret()
+        {
+            Box.Text = "\nab\ncd";
+            Box.SelectionStart = 5;
+            Assert.Equal("Line: 3", Status.Panels[0].Text);
+            Assert.Equal("Col: 2", Status.Panels[1].Text);
+            Box.SelectionStart = 3;
+            Assert.Equal("Line: 2", Status.Panels[0].Text);
+            Assert.Equal("Col: 3", Status.Panels[1].Text);
+            Box.SelectionStart = 0;
+            Assert.Equal("Line: 1", Status.Panels[0].Text);
+            Assert.Equal("Col: 1", Status.Panels[1].Text);
+        }
+
+        [Fact]
+        public void FormatTogglesWordWrapAndSetsTheFont()
+        {
+            Click("WordWrap");
+            Assert.False(Box.WordWrap);
+            Click("WordWrap");
+            Assert.True(Box.WordWrap);
+            Answer(() => Click("Font..."), "20|OK");
+            Assert.Equal(20, Box.Font.Size);
+        }
+
+        [Fact]
+        public void AboutNamesTheSystems()
+        {
+            Assert.Contains("Neural-Symbolic Systems", Answer(() => Click("About"), "OK").Single());
+        }
+    }
+}
