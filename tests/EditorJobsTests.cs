@@ -92,18 +92,14 @@ namespace VisualLogic.Tests
         [Fact]
         public void FindGoesDownThenUpAndReportsAMiss()
         {
-            Box.Text = "p q p q p";
-            Box.SelectionStart = 0;
-            Click("Find...");
-            Form find = OpenForm("Find");
-            find.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "&Down").PerformClick();
+            Form find = OpenSearch("Find", "p q p q p");
             find.Controls.OfType<TextBox>().Single().Text = "p";
-            find.Controls.OfType<Button>().First(b => b.Text == "Find Next").PerformClick();
+            Press(find, "Find Next");
             Assert.Equal(0, Box.SelectionStart);
             Click("FindNext");
             Assert.Equal(4, Box.SelectionStart);
             Assert.Equal(1, Box.SelectionLength);
-            find.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "&Up").PerformClick();
+            Direction(find, "&Up");
             Click("FindNext");
             Assert.Equal(0, Box.SelectionStart);
             Assert.Equal(new[] { "Cannot Find: \"p\"" }, Answer(() => Click("FindNext"), "OK"));
@@ -112,19 +108,14 @@ namespace VisualLogic.Tests
         [Fact]
         public void ReplaceTakesTheNextMatchAndReplaceAllTakesEvery()
         {
-            Box.Text = "aa b aa";
-            Box.SelectionStart = 0;
-            Click("Replace...");
-            Form replace = OpenForm("Replace");
-            replace.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "&Down").PerformClick();
+            Form replace = OpenSearch("Replace", "aa b aa");
             TextBox[] boxes = replace.Controls.OfType<TextBox>().ToArray();
             boxes[0].Text = "a";
             boxes[1].Text = "x";
-            Button[] buttons = replace.Controls.OfType<Button>().ToArray();
-            buttons.First(b => b.Text == "Replace").PerformClick();
-            buttons.First(b => b.Text == "Replace").PerformClick();
+            Press(replace, "Replace");
+            Press(replace, "Replace");
             Assert.Equal("xx b aa", Box.Text);
-            buttons.First(b => b.Text == "Replace All").PerformClick();
+            Press(replace, "Replace All");
             Assert.Equal("xx b xx", Box.Text);
         }
 

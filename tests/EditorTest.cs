@@ -56,9 +56,28 @@ namespace VisualLogic.Tests
             return Application.OpenForms.OfType<Result>().Last().Controls.OfType<TextBox>().Single().Lines;
         }
 
-        protected static Form OpenForm(string title)
+        /// <summary>
+        /// Puts the text in with the caret at its start and opens the Find or Replace dialog,
+        /// its search set to go down.
+        /// </summary>
+        protected Form OpenSearch(string caption, string text)
         {
-            return Application.OpenForms.Cast<Form>().Last(f => f.Text == title);
+            Box.Text = text;
+            Box.Select(0, 0);
+            Click(caption + "...");
+            Form dialog = Application.OpenForms.Cast<Form>().Last(f => f.Text == caption);
+            Direction(dialog, "&Down");
+            return dialog;
+        }
+
+        protected static void Direction(Form dialog, string caption)
+        {
+            dialog.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == caption).PerformClick();
+        }
+
+        protected static void Press(Form dialog, string caption)
+        {
+            dialog.Controls.OfType<Button>().First(b => b.Text == caption).PerformClick();
         }
 
         /// <summary>
@@ -90,7 +109,7 @@ namespace VisualLogic.Tests
                     list.SelectedItem = parts[0];
                 else if (parts.Length > 1)
                     (dialog.Controls.OfType<TextBox>().FirstOrDefault() ?? (Control)dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList)).Text = parts[0];
-                dialog.Controls.OfType<Button>().First(b => b.Text == parts.Last()).PerformClick();
+                Press(dialog, parts.Last());
             };
             timer.Start();
             action();
