@@ -104,11 +104,14 @@ namespace VisualLogic.Tests
                 FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 seen.Add(message != null ? (string)message.GetValue(dialog) : dialog.Text);
                 string[] parts = answers[seen.Count - 1].Split('|');
-                ListBox list = dialog.Controls.OfType<ListBox>().FirstOrDefault(l => l.Items.Contains(parts[0]));
-                if (list != null)
-                    list.SelectedItem = parts[0];
-                else if (parts.Length > 1)
-                    (dialog.Controls.OfType<TextBox>().FirstOrDefault() ?? (Control)dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList)).Text = parts[0];
+                if (parts.Length > 1)
+                {
+                    ListBox list = dialog.Controls.OfType<ListBox>().FirstOrDefault(l => l.Items.Contains(parts[0]));
+                    if (list != null)
+                        list.SelectedItem = parts[0];
+                    else
+                        (dialog.Controls.OfType<TextBox>().FirstOrDefault() ?? (Control)dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList)).Text = parts[0];
+                }
                 Press(dialog, parts.Last());
             };
             timer.Start();
