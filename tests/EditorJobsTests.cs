@@ -60,6 +60,15 @@ namespace VisualLogic.Tests
         }
 
         [Fact]
+        public void ExitKeepsTheProgramAndItsTextOnCancel()
+        {
+            Box.Text = "changed";
+            Assert.Single(Answer(() => Click("E&xit"), "Cancel"));
+            Assert.False(editor.IsDisposed);
+            Assert.Equal("changed", Box.Text);
+        }
+
+        [Fact]
         public void EditCommandsCutPasteUndoDeleteAndStamp()
         {
             Box.Text = "abc";
@@ -117,6 +126,17 @@ namespace VisualLogic.Tests
             Assert.Equal("xx b aa", Box.Text);
             Press(replace, "Replace All");
             Assert.Equal("xx b xx", Box.Text);
+        }
+
+        [Fact]
+        public void SearchDialogsShowTheDirectionTheNextSearchTakes()
+        {
+            Form find = OpenSearch("Find", "X p( X");
+            Direction(find, "&Up");
+            Press(find, "Cancel");
+            Click("Replace...");
+            Form replace = Application.OpenForms.Cast<Form>().Last(f => f.Text == "Replace");
+            Assert.Equal(new[] { true, false }, replace.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().Select(r => r.Checked));
         }
 
         [Fact]

@@ -301,7 +301,8 @@ namespace VisualLogic
                 case "Save &As...": DoSaveAs(true); break;
                 case "Print": break; case "PageSetup": break;
                 case "E&xit":
-                    this.WarnSave();
+                    if (!this.WarnSave())
+                        break;
                     this.Dispose();
                     Application.Exit();
                     break;
@@ -674,7 +675,8 @@ namespace VisualLogic
             optDown.Text = "&Down";
             optDown.Width = 55;
             optDown.Click += new EventHandler(Direction_Click);
-            optDown.Checked = true;
+            optDown.Checked = IsDirectionDownward;
+            optUp.Checked = !IsDirectionDownward;
             optDown.Location = new Point(optUp.Left + optUp.Width, optUp.Top);
             grpDirection.Controls.Add(optUp);
             grpDirection.Controls.Add(optDown);
@@ -745,7 +747,8 @@ namespace VisualLogic
             optDown.Text = "&Down";
             optDown.Width = 55;
             optDown.Click += new EventHandler(Direction_Click);
-            optDown.Checked = true;
+            optDown.Checked = IsDirectionDownward;
+            optUp.Checked = !IsDirectionDownward;
             optDown.Location = new Point(optUp.Left + optUp.Width, optUp.Top);
             grpDirection.Controls.Add(optUp);
             grpDirection.Controls.Add(optDown);
