@@ -135,8 +135,7 @@ namespace VisualLogic.Tests
             Direction(find, "&Up");
             Press(find, "Cancel");
             Click("Replace...");
-            Form replace = Application.OpenForms.Cast<Form>().Last(f => f.Text == "Replace");
-            Assert.Equal(new[] { true, false }, replace.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().Select(r => r.Checked));
+            Assert.Equal(new[] { true, false }, Directions(Dialog("Replace")).Select(r => r.Checked));
         }
 
         [Fact]

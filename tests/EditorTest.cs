@@ -65,14 +65,30 @@ namespace VisualLogic.Tests
             Box.Text = text;
             Box.Select(0, 0);
             Click(caption + "...");
-            Form dialog = Application.OpenForms.Cast<Form>().Last(f => f.Text == caption);
+            Form dialog = Dialog(caption);
             Direction(dialog, "&Down");
             return dialog;
         }
 
+        /// <summary>
+        /// The last opened dialog with the caption.
+        /// </summary>
+        protected static Form Dialog(string caption)
+        {
+            return Application.OpenForms.Cast<Form>().Last(f => f.Text == caption);
+        }
+
+        /// <summary>
+        /// The dialog's Up and Down buttons, in that order.
+        /// </summary>
+        protected static IEnumerable<RadioButton> Directions(Form dialog)
+        {
+            return dialog.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>();
+        }
+
         protected static void Direction(Form dialog, string caption)
         {
-            dialog.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == caption).PerformClick();
+            Directions(dialog).First(r => r.Text == caption).PerformClick();
         }
 
         protected static void Press(Form dialog, string caption)

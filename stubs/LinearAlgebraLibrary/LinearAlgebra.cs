@@ -47,7 +47,7 @@ namespace LinearAlgebraLibrary
         /// </summary>
         public override string ToString()
         {
-            return string.Join(" ", values.Select(v => v.ToString()));
+            return string.Join(" ", values);
         }
     }
 
@@ -84,7 +84,7 @@ namespace LinearAlgebraLibrary
         /// </summary>
         public override string ToString()
         {
-            return string.Join(Environment.NewLine, values.EnumerateRows().Select(row => string.Join(" ", row.Select(v => v.ToString()))));
+            return string.Join(Environment.NewLine, values.EnumerateRows().Select(row => string.Join(" ", row)));
         }
     }
 }
