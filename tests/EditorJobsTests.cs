@@ -55,6 +55,14 @@ namespace VisualLogic.Tests
             Assert.Equal("changed", Box.Text);
             Assert.Single(Answer(() => editor.Close(), "Cancel"));
             Assert.True(editor.Visible);
+            // Yes, then Cancel in the Save As dialog, keeps the text, and it still counts as changed.
+            Assert.Equal(2, Answer(() => Click("&New"), "Yes", "Cancel").Count);
+            Assert.Equal("changed", Box.Text);
+            Assert.Equal(2, Answer(() => editor.Close(), "Yes", "Cancel").Count);
+            Assert.True(editor.Visible);
+            Assert.Single(Answer(() => Click("&Save"), "Cancel"));
+            Assert.Single(Answer(() => editor.Close(), "Cancel"));
+            Assert.True(editor.Visible);
             Answer(() => Click("&New"), "No");
             Assert.Equal("", Box.Text);
         }

@@ -76,6 +76,13 @@ namespace VisualLogic.Tests
                 "line 14:p(a,b). Predicate p has 1 variable(s).",
                 "line 15:q(a) Sematic Error!",
             }, errors);
+
+            // Empty parts of a statement, and constants of a domain that doesn't exist.
+            foreach (bool advanced in new[] { false, true })
+            {
+                Assert.False(Translate("Domains\nd={a,b}.\ne=.\nPredicates\np=(d).\nq=(f).\nGoals\n?.\n?q(a).\nClauses\np(a):-p(b);.\nq(a).\n", advanced));
+                Assert.Equal(new[] { "line 3:e=. Sematic Error!", "line 6:q=(f). Domain f doesn't exist.", "line 8:?. Sematic Error!", "line 11:p(a):-p(b);. Sematic Error!" }, errors);
+            }
         }
 
         [Fact]
@@ -117,11 +124,12 @@ namespace VisualLogic.Tests
         [Fact]
         public void AdvancedTpNWGivesANegatedHeadMinusOneAndLeavesTheUnknownAtZero()
         {
-            Assert.True(Translate(Small + "p(a).\n¬q(X):-p(X).\n", true));
+            // A negated body atom holds only where the atom is false: r(a) follows, r(b) stays unknown.
+            Assert.True(Translate(Small.Replace("q=(d).", "q=(d).\nr=(d).") + "p(a).\n¬q(X):-p(X).\nr(X):-¬q(X).\n", true));
             AdvancedTp.AdvancedTpNW network = new AdvancedTp.AdvancedTpNW(literals, clauses) { input_hiden_weights = inputHidden, hiden_output_weights = hiddenOutput };
             network.generating();
             network.TpFixedPoint();
-            Assert.Equal(new[] { 1.0, 0, -1, 0 }, Enumerable.Range(0, 4).Select(i => network.output[i]));
+            Assert.Equal(new[] { 1.0, 0, -1, 0, 1, 0 }, Enumerable.Range(0, 6).Select(i => network.output[i]));
         }
 
         [Fact]

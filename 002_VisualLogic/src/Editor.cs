@@ -462,12 +462,12 @@ namespace VisualLogic
             }
         }
         //Codes for File menu
-        public void DoSaveAs(bool ShowDialog)
+        public bool DoSaveAs(bool ShowDialog)
         {
             // With ShowDialog false the form title is used as the path. The title is therefore the
             // only record of the current file and holds a full path whenever it isn't "Untitled".
             // The title is updated only after a successful write; on failure the exception text is
-            // shown and the old title remains.
+            // shown and the old title remains. Returns whether the text was written.
             bool HasSaved = false;
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
             saveFileDialog1.Filter = "Text Files (*.txt)|*.txt|C# Files(*.cs)|*.cs|All Files (*.*)|*.*";
@@ -497,35 +497,40 @@ namespace VisualLogic
                     textWriter.Flush();
                     textWriter.Close();
                     this.Text = txtFileName;
+                    return true;
                 }
                 catch (Exception e) { MessageBox.Show(e.ToString()); }
             }
+            return false;
         }
 
-        public void DoSave()
+        public bool DoSave()
         {
             // "Untitled" marks a document that has never been saved; the constructor and DoNew set
-            // it.
+            // it. The text counts as unchanged only when it was written.
+            bool HasSaved;
             if (this.Text == "Untitled")
             {
-                DoSaveAs(true); //Show Save As Dialog
+                HasSaved = DoSaveAs(true); //Show Save As Dialog
             }
             else
-                DoSaveAs(false); //Do Direct Save
-            IsContentModified = false;
+                HasSaved = DoSaveAs(false); //Do Direct Save
+            if (HasSaved)
+                IsContentModified = false;
+            return HasSaved;
         }
 
         private void DoNew()
         {
-            // Asks before discarding only when the text changed since the last save. Cancel leaves
-            // both text and title untouched.
+            // Asks before discarding only when the text changed since the last save. Cancel, or Yes
+            // without a save, leaves both text and title untouched.
             if (IsContentModified)
             {
                 string Query = "The text in the " + this.Text + " has been changed.\n Do you want to Save Changes?";
                 switch (MessageBox.Show(Query, "SuperPad", MessageBoxButtons.YesNoCancel))
                 {
                     case DialogResult.Yes:
-                        DoSave(); txtEditor.Text = ""; this.Text = "Untitled";
+                        if (DoSave()) { txtEditor.Text = ""; this.Text = "Untitled"; }
                         break;
                     case DialogResult.No:
                         txtEditor.Text = ""; this.Text = "Untitled";
@@ -844,10 +849,10 @@ namespace VisualLogic
 
         private void Replace_Click(object sender, EventArgs eArgs)
         {
-            // Finds the next match first. The replacement happens only when text is selected
-            // afterwards.
+            // Finds the next match first. The replacement happens only when the selection
+            // afterwards is a match.
             Find_Click(null, null);
-            if (txtEditor.SelectionLength > 0)
+            if (txtEditor.SelectionLength > 0 && txtEditor.SelectedText == TextToFind)
             {
                 txtEditor.SelectedText = TextToReplace;
             }
@@ -935,8 +940,8 @@ namespace VisualLogic
         //Warn for Save
         public bool WarnSave()
         {
-            // Returns false only when the user picks Cancel. Yes saves first and No discards, and
-            // both return true.
+            // Returns false when the user picks Cancel, or Yes and the text is not saved. Yes saves
+            // first and No discards.
             bool hasValue = true;
             if (IsContentModified)
             {
@@ -944,7 +949,7 @@ namespace VisualLogic
                 switch (MessageBox.Show(Query, "SuperPad", MessageBoxButtons.YesNoCancel))
                 {
                     case DialogResult.Yes:
-                        DoSave();
+                        hasValue = DoSave();
                         break;
                     case DialogResult.No:
                         break;
@@ -1264,7 +1269,7 @@ namespace VisualLogic
                                 List<string> Arguments = new List<string>();
                                 tmp = DomainContent;
 
-                                if (!((tmp.ElementAt(0) == '{') && (tmp.ElementAt(tmp.Length - 1) == '}')))//语法检则
+                                if (!((tmp.FirstOrDefault() == '{') && (tmp.LastOrDefault() == '}')))//语法检则
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -1282,7 +1287,7 @@ namespace VisualLogic
                                     string[] args = DomainContent.Split(',');
                                     foreach (var arg in args)
                                     {
-                                        if (System.Text.RegularExpressions.Regex.Matches(arg, @"[0-9a-zA-Z]*").Count > 0)
+                                        if (System.Text.RegularExpressions.Regex.Matches(arg, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(arg);
                                         else
                                         {
@@ -1291,7 +1296,7 @@ namespace VisualLogic
                                         }
                                     }
                                 }
-                                else if (System.Text.RegularExpressions.Regex.Matches(DomainContent, @"[0-9a-zA-Z]*").Count > 0)
+                                else if (System.Text.RegularExpressions.Regex.Matches(DomainContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                     Arguments.Add(DomainContent);
                                 else
                                 {
@@ -1304,7 +1309,7 @@ namespace VisualLogic
                                 #endregion
                             case "Predicates":
                                 #region
-                                if (!(tmp.ElementAt(tmp.Length - 1) == ')'))//语法检则
+                                if (!(tmp.LastOrDefault() == ')'))//语法检则
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -1321,7 +1326,7 @@ namespace VisualLogic
                                 // directly before '(', and the arguments name domains, not
                                 // constants.
                                 string PredicateName = tmp.Substring(0, tmp.IndexOf('('));
-                                if (!(PredicateName.ElementAt(PredicateName.Length - 1) == '='))//语法检则
+                                if (!(PredicateName.LastOrDefault() == '='))//语法检则
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -1342,7 +1347,7 @@ namespace VisualLogic
                                     string[] Vars = PredicateContent.Split(',');
                                     foreach (var Var in Vars)
                                     {
-                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(Var);
                                         else
                                         {
@@ -1351,7 +1356,7 @@ namespace VisualLogic
                                         }
                                     }
                                 }
-                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                     Arguments.Add(PredicateContent);
                                 else
                                 {
@@ -1363,7 +1368,8 @@ namespace VisualLogic
                                 {
                                     // Unknown domains are reported, but the predicate is still
                                     // added. Later lines are then checked against it, while
-                                    // Correct is already false.
+                                    // Correct is already false; a constant in an unknown domain
+                                    // is not looked up.
                                     if (!Domains.ContainsKey(ArgName))//参数对应domain是否定义检查
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Domain " + ArgName + " doesn't exist.");
@@ -1380,14 +1386,14 @@ namespace VisualLogic
                                 // Goal syntax is ?name(args). with an optional '~' before the
                                 // name. The stored goal keeps the '?' and the final ")." because
                                 // showResults strips them by position.
-                                if (!(tmp.ElementAt(0) == '?'))//语法检核
+                                if (!(tmp.FirstOrDefault() == '?'))//语法检核
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
                                     break;
                                 }
                                 tmp = tmp.Substring(1);
-                                if (!(tmp.ElementAt(tmp.Length - 1) == ')'))//语法检核
+                                if (!(tmp.LastOrDefault() == ')'))//语法检核
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -1409,7 +1415,7 @@ namespace VisualLogic
                                     string[] Vars = PredicateContent.Split(',');
                                     foreach (var Var in Vars)
                                     {
-                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(Var);
                                         else
                                         {
@@ -1418,7 +1424,7 @@ namespace VisualLogic
                                         }
                                     }
                                 }
-                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                     Arguments.Add(PredicateContent);
                                 else
                                 {
@@ -1429,7 +1435,7 @@ namespace VisualLogic
                                 // The '~' is stripped only for this lookup. The stored goal text
                                 // keeps it, and showResults reads it again to choose the negated
                                 // test.
-                                if (PredicateName.ElementAt(0) == '~')
+                                if (PredicateName.FirstOrDefault() == '~')
                                     PredicateName = PredicateName.Remove(0, 1);
                                 Dictionary<string, string> ArgPredic = new Dictionary<string, string>();
                                 if (!Predicates.ContainsKey(PredicateName))
@@ -1466,7 +1472,7 @@ namespace VisualLogic
                                         }
 
                                     }
-                                    else if (!Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
+                                    else if (Domains.ContainsKey(Predicates[PredicateName].ElementAt(i)) && !Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Domain " + Predicates[PredicateName].ElementAt(i) + " doesn't contain " + Arguments.ElementAt(i) + " .");
                                         Correct = false;
@@ -1540,7 +1546,7 @@ namespace VisualLogic
                                     {
                                         // An error in one atom skips only that atom, so a single
                                         // line can report several problems.
-                                        if (!(atom.ElementAt(atom.Length - 1) == ')'))//语法检核
+                                        if (!(atom.LastOrDefault() == ')'))//语法检核
                                         {
                                             errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                             Correct = false;
@@ -1562,7 +1568,7 @@ namespace VisualLogic
                                             string[] Vars = PredicateContent.Split(',');
                                             foreach (var Var in Vars)
                                             {
-                                                if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                                if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                                     Arguments.Add(Var);
                                                 else
                                                 {
@@ -1571,7 +1577,7 @@ namespace VisualLogic
                                                 }
                                             }
                                         }
-                                        else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                        else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(PredicateContent);
                                         else
                                         {
@@ -1583,12 +1589,12 @@ namespace VisualLogic
                                         // A '~' on the head is reported.
                                         if (atom != result)
                                         {
-                                            if (PredicateName.ElementAt(0) == '~')
+                                            if (PredicateName.FirstOrDefault() == '~')
                                                 PredicateName = PredicateName.Remove(0, 1);
                                         }
                                         else
                                         {
-                                            if (PredicateName.ElementAt(0) == '~')
+                                            if (PredicateName.FirstOrDefault() == '~')
                                             {
                                                 errors.Add("line " + (lineNum + 1) + ":" + lineContent + " head cannot be negated atom.");
                                                 Correct = false;
@@ -1623,7 +1629,7 @@ namespace VisualLogic
                                                 }
 
                                             }
-                                            else if (!Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
+                                            else if (Domains.ContainsKey(Predicates[PredicateName].ElementAt(i)) && !Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
                                             {
                                                 errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Domain " + Predicates[PredicateName].ElementAt(i) + " doesn't contain " + Arguments.ElementAt(i) + " .");
                                                 Correct = false;
@@ -1791,7 +1797,7 @@ namespace VisualLogic
                                 }
                                 else//不包含
                                 {
-                                    if (!(tmp.ElementAt(tmp.Length - 1) == ')'))//语法检核
+                                    if (!(tmp.LastOrDefault() == ')'))//语法检核
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                         Correct = false;
@@ -1813,7 +1819,7 @@ namespace VisualLogic
                                         string[] Vars = PredicateContent.Split(',');
                                         foreach (var Var in Vars)
                                         {
-                                            if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                            if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                                 Arguments.Add(Var);
                                             else
                                             {
@@ -1822,7 +1828,7 @@ namespace VisualLogic
                                             }
                                         }
                                     }
-                                    else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                    else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                         Arguments.Add(PredicateContent);
                                     else
                                     {
@@ -1831,7 +1837,7 @@ namespace VisualLogic
                                         break;
                                     }
                                     // Facts cannot be negated in this translator.
-                                    if (PredicateName.ElementAt(0) == '~')
+                                    if (PredicateName.FirstOrDefault() == '~')
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " fact cannot be negated atom.");
                                         Correct = false;
@@ -1866,7 +1872,7 @@ namespace VisualLogic
                                             }
 
                                         }
-                                        else if (!Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
+                                        else if (Domains.ContainsKey(Predicates[PredicateName].ElementAt(i)) && !Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
                                         {
                                             errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Domain " + Predicates[PredicateName].ElementAt(i) + " doesn't contain " + Arguments.ElementAt(i) + " .");
                                             Correct = false;
@@ -2250,7 +2256,7 @@ namespace VisualLogic
                                 List<string> Arguments = new List<string>();
                                 tmp = DomainContent;
 
-                                if (!((tmp.ElementAt(0) == '{') && (tmp.ElementAt(tmp.Length - 1) == '}')))//语法检则
+                                if (!((tmp.FirstOrDefault() == '{') && (tmp.LastOrDefault() == '}')))//语法检则
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -2264,7 +2270,7 @@ namespace VisualLogic
                                     string[] args = DomainContent.Split(',');
                                     foreach (var arg in args)
                                     {
-                                        if (System.Text.RegularExpressions.Regex.Matches(arg, @"[0-9a-zA-Z]*").Count > 0)
+                                        if (System.Text.RegularExpressions.Regex.Matches(arg, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(arg);
                                         else
                                         {
@@ -2273,7 +2279,7 @@ namespace VisualLogic
                                         }
                                     }
                                 }
-                                else if (System.Text.RegularExpressions.Regex.Matches(DomainContent, @"[0-9a-zA-Z]*").Count > 0)
+                                else if (System.Text.RegularExpressions.Regex.Matches(DomainContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                     Arguments.Add(DomainContent);
                                 else
                                 {
@@ -2286,7 +2292,7 @@ namespace VisualLogic
                                 #endregion
                             case "Predicates":
                                 #region
-                                if (!(tmp.ElementAt(tmp.Length - 1) == ')'))//语法检则
+                                if (!(tmp.LastOrDefault() == ')'))//语法检则
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -2300,7 +2306,7 @@ namespace VisualLogic
                                     break;
                                 }
                                 string PredicateName = tmp.Substring(0, tmp.IndexOf('('));
-                                if (!(PredicateName.ElementAt(PredicateName.Length - 1) == '='))//语法检则
+                                if (!(PredicateName.LastOrDefault() == '='))//语法检则
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -2321,7 +2327,7 @@ namespace VisualLogic
                                     string[] Vars = PredicateContent.Split(',');
                                     foreach (var Var in Vars)
                                     {
-                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(Var);
                                         else
                                         {
@@ -2330,7 +2336,7 @@ namespace VisualLogic
                                         }
                                     }
                                 }
-                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                     Arguments.Add(PredicateContent);
                                 else
                                 {
@@ -2351,14 +2357,14 @@ namespace VisualLogic
                                 #endregion
                             case "Goals":
                                 #region
-                                if (!(tmp.ElementAt(0) == '?'))//语法检核
+                                if (!(tmp.FirstOrDefault() == '?'))//语法检核
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
                                     break;
                                 }
                                 tmp = tmp.Substring(1);
-                                if (!(tmp.ElementAt(tmp.Length - 1) == ')'))//语法检核
+                                if (!(tmp.LastOrDefault() == ')'))//语法检核
                                 {
                                     errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                     Correct = false;
@@ -2380,7 +2386,7 @@ namespace VisualLogic
                                     string[] Vars = PredicateContent.Split(',');
                                     foreach (var Var in Vars)
                                     {
-                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                        if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(Var);
                                         else
                                         {
@@ -2389,7 +2395,7 @@ namespace VisualLogic
                                         }
                                     }
                                 }
-                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                     Arguments.Add(PredicateContent);
                                 else
                                 {
@@ -2397,7 +2403,7 @@ namespace VisualLogic
                                     Correct = false;
                                     break;
                                 }
-                                if (PredicateName.ElementAt(0) == '¬')
+                                if (PredicateName.FirstOrDefault() == '¬')
                                     PredicateName = PredicateName.Remove(0, 1);
                                 Dictionary<string, string> ArgPredic = new Dictionary<string, string>();
                                 if (!Predicates.ContainsKey(PredicateName))
@@ -2428,7 +2434,7 @@ namespace VisualLogic
                                         }
 
                                     }
-                                    else if (!Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
+                                    else if (Domains.ContainsKey(Predicates[PredicateName].ElementAt(i)) && !Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Domain " + Predicates[PredicateName].ElementAt(i) + " doesn't contain " + Arguments.ElementAt(i) + " .");
                                         Correct = false;
@@ -2479,7 +2485,7 @@ namespace VisualLogic
                                     ArgPredic = new Dictionary<string, string>();
                                     foreach (var atom in atoms)
                                     {
-                                        if (!(atom.ElementAt(atom.Length - 1) == ')'))//语法检核
+                                        if (!(atom.LastOrDefault() == ')'))//语法检核
                                         {
                                             errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                             Correct = false;
@@ -2501,7 +2507,7 @@ namespace VisualLogic
                                             string[] Vars = PredicateContent.Split(',');
                                             foreach (var Var in Vars)
                                             {
-                                                if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                                if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                                     Arguments.Add(Var);
                                                 else
                                                 {
@@ -2510,7 +2516,7 @@ namespace VisualLogic
                                                 }
                                             }
                                         }
-                                        else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                        else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                             Arguments.Add(PredicateContent);
                                         else
                                         {
@@ -2520,7 +2526,7 @@ namespace VisualLogic
                                         }
                                         // Negation is stripped for the lookup on every atom, head
                                         // included. No head check follows, unlike in Translate.
-                                        if (PredicateName.ElementAt(0) == '¬')
+                                        if (PredicateName.FirstOrDefault() == '¬')
                                             PredicateName = PredicateName.Remove(0, 1);
                                         if (!Predicates.ContainsKey(PredicateName))
                                         {
@@ -2550,7 +2556,7 @@ namespace VisualLogic
                                                 }
 
                                             }
-                                            else if (!Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
+                                            else if (Domains.ContainsKey(Predicates[PredicateName].ElementAt(i)) && !Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
                                             {
                                                 errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Domain " + Predicates[PredicateName].ElementAt(i) + " doesn't contain " + Arguments.ElementAt(i) + " .");
                                                 Correct = false;
@@ -2683,7 +2689,7 @@ namespace VisualLogic
                                 }
                                 else//不包含
                                 {
-                                    if (!(tmp.ElementAt(tmp.Length - 1) == ')'))//语法检核
+                                    if (!(tmp.LastOrDefault() == ')'))//语法检核
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Sematic Error!");
                                         Correct = false;
@@ -2705,7 +2711,7 @@ namespace VisualLogic
                                         string[] Vars = PredicateContent.Split(',');
                                         foreach (var Var in Vars)
                                         {
-                                            if (System.Text.RegularExpressions.Regex.Matches(Var, @"[0-9a-zA-Z]*").Count > 0)
+                                            if (System.Text.RegularExpressions.Regex.Matches(Var, @"^[0-9a-zA-Z]+$").Count > 0)
                                                 Arguments.Add(Var);
                                             else
                                             {
@@ -2714,7 +2720,7 @@ namespace VisualLogic
                                             }
                                         }
                                     }
-                                    else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"[0-9a-zA-Z]*").Count > 0)
+                                    else if (System.Text.RegularExpressions.Regex.Matches(PredicateContent, @"^[0-9a-zA-Z]+$").Count > 0)
                                         Arguments.Add(PredicateContent);
                                     else
                                     {
@@ -2724,7 +2730,7 @@ namespace VisualLogic
                                     }
                                     // Negated facts are accepted here and wired with -1 below.
                                     bool Negation = false;
-                                    if (PredicateName.ElementAt(0) == '¬')
+                                    if (PredicateName.FirstOrDefault() == '¬')
                                     {
                                         PredicateName = PredicateName.Remove(0, 1);
                                         Negation = true;
@@ -2758,7 +2764,7 @@ namespace VisualLogic
                                             }
 
                                         }
-                                        else if (!Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
+                                        else if (Domains.ContainsKey(Predicates[PredicateName].ElementAt(i)) && !Domains[Predicates[PredicateName].ElementAt(i)].Contains(Arguments.ElementAt(i)))
                                         {
                                             errors.Add("line " + (lineNum + 1) + ":" + lineContent + " Domain " + Predicates[PredicateName].ElementAt(i) + " doesn't contain " + Arguments.ElementAt(i) + " .");
                                             Correct = false;

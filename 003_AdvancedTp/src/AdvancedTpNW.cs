@@ -50,9 +50,10 @@ namespace AdvancedTp
                     if (input_hiden_weights[i_row, j_col] != 0)
                         positive_clause_numbers += 1;
                 }
-                // Threshold is the count of nonzero incoming weights minus 0.5, so with 0/1 inputs
-                // the unit fires only when all of them are 1; e.g. 3 inputs give 2.5, and 3 - 2.5
-                // = 0.5 passes the 0.5 cutoff.
+                // Threshold is the count of nonzero incoming weights minus 0.5, so with 1/0/-1
+                // inputs the unit fires only when every input times its weight is 1: a body atom
+                // true (1) for weight 1, false (-1) for a negated one (-1); e.g. 3 inputs give 2.5,
+                // and 3 - 2.5 = 0.5 passes the 0.5 cutoff.
                 hiden_shresholds[j_col] = positive_clause_numbers - 0.5;
             }
             for (j_col = 0; j_col < outputNumber; j_col++)
