@@ -69,14 +69,11 @@ namespace HK94
         }
         void forward()
         {
-            RVector mul = new RVector(hidenNumber);
-            mul = input * input_hiden_weights;
+            RVector mul = input * input_hiden_weights;
             for (int j = 0; j < hidenNumber; j++)
                 hiden[j] = activate_function(mul[j] - hiden_shresholds[j]);
 
-            RVector mul1;
-            mul1 = new RVector(outputNumber);
-            mul1 = hiden * hiden_output_weights;
+            RVector mul1 = hiden * hiden_output_weights;
             for (int i = 0; i < outputNumber; i++)
                 output[i] = activate_function(mul1[i] - output_shreholds[i]);
         }

@@ -41,20 +41,20 @@ namespace AdvancedTp
         public void generating()
         {
             int j_col, i_row;
-            double positive_clause_numbers;
+            double literals_number;
             for (j_col = 0; j_col < hidenNumber; j_col++)
             {
-                positive_clause_numbers = 0;
+                literals_number = 0;
                 for (i_row = 0; i_row < inputNumber; i_row++)
                 {
                     if (input_hiden_weights[i_row, j_col] != 0)
-                        positive_clause_numbers += 1;
+                        literals_number += 1;
                 }
                 // Threshold is the count of nonzero incoming weights minus 0.5, so with 1/0/-1
                 // inputs the unit fires only when every input times its weight is 1: a body atom
                 // true (1) for weight 1, false (-1) for a negated one (-1); e.g. 3 inputs give 2.5,
                 // and 3 - 2.5 = 0.5 passes the 0.5 cutoff.
-                hiden_shresholds[j_col] = positive_clause_numbers - 0.5;
+                hiden_shresholds[j_col] = literals_number - 0.5;
             }
             for (j_col = 0; j_col < outputNumber; j_col++)
                 output_shreholds[j_col] = 0;
@@ -82,16 +82,12 @@ namespace AdvancedTp
         /// </summary>
         private void forward()
         {
-            RVector temp; 
-            temp= new RVector(hidenNumber);
-            // The product replaces the vector allocated on the line above.
-            temp = input * input_hiden_weights;
+            RVector temp = input * input_hiden_weights;
             for (int j = 0; j < hidenNumber; j++)
             {
                 hiden[j] = hidden_layer_activate_function(temp[j] - hiden_shresholds[j]);
             }
-            RVector temp1 = new RVector(outputNumber);
-            temp1 = hiden * hiden_output_weights;
+            RVector temp1 = hiden * hiden_output_weights;
             for (int j = 0; j < outputNumber; j++)
             {
                 output[j] = output_layer_activate_function(temp1[j] - output_shreholds[j]);

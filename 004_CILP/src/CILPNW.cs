@@ -119,13 +119,11 @@ namespace CILP
         //向前传播
         private void forward()
         {
-            RVector hiden_sum = new RVector(hidenNumber);                                       
-            hiden_sum = input * input_hiden_weights;
+            RVector hiden_sum = input * input_hiden_weights;
             for (int i = 0; i < hidenNumber; i++ )
                 hiden[i] = activate_function(hiden_sum[i] - hiden_shresholds[i]);
 
-            RVector output_sum = new RVector(outputNumber);
-            output_sum = hiden * hiden_output_weights;
+            RVector output_sum = hiden * hiden_output_weights;
             for (int i = 0; i < outputNumber; i++ )
                 output[i] = activate_function(output_sum[i] - output_shreholds[i]);
         }
