@@ -792,7 +792,6 @@ namespace VisualLogic
                     me.Controls[i].Enabled = ((TextBox)sender).Text.Length > 0;
                 }
             }
-            me = null;
         }
 
         private void txtReplace_Change(object sender, EventArgs eArgs)
@@ -1198,8 +1197,8 @@ namespace VisualLogic
             Dictionary<string, int> indexATom = new Dictionary<string, int>();
             List<connection> input_hidden_con = new List<connection>();
             List<connection> hidden_output_con = new List<connection>();
-            bool containsWords = true;
-            // This first pass only decides whether any line has visible text. containsWords stays
+            bool isEmptyFile = true;
+            // This first pass only decides whether any line has visible text. isEmptyFile stays
             // true only when every line is blank, and then the file is reported as empty without
             // parsing.
             for (int lineNum = 0; lineNum < txtEditor.Lines.Length; lineNum++)
@@ -1210,9 +1209,9 @@ namespace VisualLogic
                 string tmp = lineContent.Replace(" ", "");
                 tmp = tmp.Replace("\t", "");
                 if (tmp != "")
-                    containsWords = false;
+                    isEmptyFile = false;
             }
-            if (containsWords)
+            if (isEmptyFile)
             {
                 errors.Add("Empty File!");
                 return false;
@@ -1513,19 +1512,19 @@ namespace VisualLogic
                                 // atoms. A line without ":-" is a fact.
                                 if (tmp.Contains(":-"))//包含‘：-’
                                 {
-                                    string result = tmp.Substring(0, tmp.IndexOf(":-"));
-                                    string result2 = tmp.Substring(tmp.IndexOf(":-") + 2);
+                                    string head = tmp.Substring(0, tmp.IndexOf(":-"));
+                                    string body = tmp.Substring(tmp.IndexOf(":-") + 2);
                                     List<string> atoms = new List<string>();
                                     // All body atoms of one clause feed the same hidden neuron.
                                     // The text after ":-" must not be empty.
-                                    if (result2.Contains(';'))
+                                    if (body.Contains(';'))
                                     {
-                                        string[] Vars = result2.Split(';');
+                                        string[] Vars = body.Split(';');
                                         foreach (var Var in Vars)
                                             atoms.Add(Var);
                                     }
-                                    else if (result2 != "")
-                                        atoms.Add(result2);
+                                    else if (body != "")
+                                        atoms.Add(body);
                                     else
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " grounds cannot be empty.");
@@ -1535,7 +1534,7 @@ namespace VisualLogic
                                     // The head is appended after the body atoms, so the wiring
                                     // loops can tell it apart purely by position: the last atom is
                                     // the head.
-                                    atoms.Add(result);
+                                    atoms.Add(head);
                                     // There is one variable map per clause. A variable letter must
                                     // stand for the same domain in every atom of the clause, head
                                     // included. The groundings below range over every variable
@@ -1587,7 +1586,7 @@ namespace VisualLogic
                                         }
                                         // In this translator negation is allowed only in the body.
                                         // A '~' on the head is reported.
-                                        if (atom != result)
+                                        if (atom != head)
                                         {
                                             if (PredicateName.FirstOrDefault() == '~')
                                                 PredicateName = PredicateName.Remove(0, 1);
@@ -2202,16 +2201,16 @@ namespace VisualLogic
             Dictionary<string, int> indexATom = new Dictionary<string, int>();
             List<connection> input_hidden_con = new List<connection>();
             List<connection> hidden_output_con = new List<connection>();
-            bool containsWords = true;
+            bool isEmptyFile = true;
             for (int lineNum = 0; lineNum < txtEditor.Lines.Length; lineNum++)
             {
                 string lineContent = txtEditor.Lines[lineNum];
                 string tmp = lineContent.Replace(" ", "");
                 tmp = tmp.Replace("\t", "");
                 if (tmp != "")
-                    containsWords = false;
+                    isEmptyFile = false;
             }
-            if (containsWords)
+            if (isEmptyFile)
             {
                 errors.Add("Empty File!");
                 return false;
@@ -2464,24 +2463,24 @@ namespace VisualLogic
                                 }
                                 if (tmp.Contains(":-"))//包含‘：-’
                                 {
-                                    string result = tmp.Substring(0, tmp.IndexOf(":-"));
-                                    string result2 = tmp.Substring(tmp.IndexOf(":-") + 2);
+                                    string head = tmp.Substring(0, tmp.IndexOf(":-"));
+                                    string body = tmp.Substring(tmp.IndexOf(":-") + 2);
                                     List<string> atoms = new List<string>();
-                                    if (result2.Contains(';'))
+                                    if (body.Contains(';'))
                                     {
-                                        string[] Vars = result2.Split(';');
+                                        string[] Vars = body.Split(';');
                                         foreach (var Var in Vars)
                                             atoms.Add(Var);
                                     }
-                                    else if (result2 != "")
-                                        atoms.Add(result2);
+                                    else if (body != "")
+                                        atoms.Add(body);
                                     else
                                     {
                                         errors.Add("line " + (lineNum + 1) + ":" + lineContent + " grounds cannot be empty.");
                                         Correct = false;
                                         break;
                                     }
-                                    atoms.Add(result);
+                                    atoms.Add(head);
                                     ArgPredic = new Dictionary<string, string>();
                                     foreach (var atom in atoms)
                                     {
